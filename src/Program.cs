@@ -15,14 +15,14 @@ namespace CentennialStartupHelper
                 {
                     Operation = CommandLine[0];
                 }
-                int Task = 0;
+                int TaskIndex = 0;
                 if (CommandLine.Length >= 2)
                 {
-                    Task = int.Parse(CommandLine[1]);
+                    TaskIndex = int.Parse(CommandLine[1]);
                 }
                 // Index 0 picks the package's first declared startup task; an index past the list,
                 // a negative one, or a non-numeric argument throws and ends as -1.
-                StartupTask startupTask = StartupTask.GetForCurrentPackageAsync().AsTask().Result[Task];
+                StartupTask startupTask = StartupTask.GetForCurrentPackageAsync().AsTask().Result[TaskIndex];
                 switch (Operation)
                 {
                     case "/enable":
